@@ -1,6 +1,5 @@
 using FarseerGames.FarseerPhysics;
 using FarseerGames.FarseerPhysics.Mathematics;
-using VelreVio.AirHockey.Controllers.AI;
 using FarseerGames.FarseerPhysics.Dynamics;
 
 namespace VelreVio.AirHockey.Controllers

@@ -7,7 +7,6 @@ using FarseerGames.FarseerPhysics;
 using FarseerGames.FarseerPhysics.Mathematics;
 using VelreVio.AirHockey.Misc;
 using VelreVio.AirHockey.RenderSystem;
-using VelreVio.AirHockey.Sounds;
 using VelreVio.AirHockey.Views;
 
 namespace VelreVio.AirHockey.Controllers
@@ -84,6 +83,7 @@ namespace VelreVio.AirHockey.Controllers
       // Runs after the render loop exists, so the first ticks of _renderLoop_Update would reach a
       // null simulator; this depends on the splash screen delaying play.
       InitializePhysicsSimulator();
+      ShowAd();
       }
 
     private void ShowSplashScreenView()

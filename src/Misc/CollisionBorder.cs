@@ -152,6 +152,13 @@ namespace VelreVio.AirHockey.Misc
         }
         private void LoadPhysics(PhysicsSimulator physicsSimulator)
         {
+            // Four rectangles BorderWidth thick along the inside of the Width by Height edges:
+            // top, bottom, left and right, each placed by its offset from the body's centre.
+            Geom = new Geom[4];
+            Geom[0] = GeomFactory.Instance.CreateRectangleGeom(physicsSimulator, Body, Width, BorderWidth, new Vector2(0, (BorderWidth - Height) * .5f), 0);
+            Geom[1] = GeomFactory.Instance.CreateRectangleGeom(physicsSimulator, Body, Width, BorderWidth, new Vector2(0, (Height - BorderWidth) * .5f), 0);
+            Geom[2] = GeomFactory.Instance.CreateRectangleGeom(physicsSimulator, Body, BorderWidth, Height, new Vector2((BorderWidth - Width) * .5f, 0), 0);
+            Geom[3] = GeomFactory.Instance.CreateRectangleGeom(physicsSimulator, Body, BorderWidth, Height, new Vector2((Width - BorderWidth) * .5f, 0), 0);
         }
     }
 }
