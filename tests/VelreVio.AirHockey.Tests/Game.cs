@@ -25,10 +25,10 @@ namespace VelreVio.AirHockey.Tests
             Plugin.Report += Reports.Add;
         }
 
-        public static void Start(bool htmlBridge = true)
+        public static void Start(bool htmlBridge = true, string pluginId = "silverlightControl")
         {
             Reports.Clear();
-            Plugin.Start(typeof(App), new Size(600, 430), new Size(1200, 1000), htmlBridge, "silverlightControl");
+            Plugin.Start(typeof(App), new Size(600, 430), new Size(1200, 1000), htmlBridge, pluginId);
         }
 
         public static void Run(double seconds)

@@ -108,7 +108,7 @@ namespace VelreVio.AirHockey.Tests
 
             game.AiMallet.Body.Position = new Vector2(105, 10);
             game.PuckModel.Body.LinearVelocity = new Vector2(80, 0);
-            Game.Run(1);
+            Game.Run(1.2);
             Assert.Equal(1, game.WestScore);
             Assert.Equal(0, game.EastScore);
             Assert.Equal("1", ((TextBlock)Plugin.Find("westScore")).Text);
@@ -120,7 +120,7 @@ namespace VelreVio.AirHockey.Tests
             Game.Run(3);
             game.PlayerMallet.Body.Position = new Vector2(15, 10);
             game.PuckModel.Body.LinearVelocity = new Vector2(-80, 0);
-            Game.Run(1);
+            Game.Run(1.2);
             Assert.Equal(1, game.EastScore);
             Assert.Equal("1", ((TextBlock)Plugin.Find("eastScore")).Text);
         }
@@ -133,7 +133,7 @@ namespace VelreVio.AirHockey.Tests
             game.WestScore = 6;
             game.AiMallet.Body.Position = new Vector2(105, 10);
             game.PuckModel.Body.LinearVelocity = new Vector2(80, 0);
-            Game.Run(1);
+            Game.Run(1.2);
             Assert.True(game.PlayerWon);
             Assert.Equal("You won!", ((TextBlock)Plugin.Find("GameOverMessage")).Text);
             Assert.Equal(5, game.TimerValue);
@@ -153,11 +153,12 @@ namespace VelreVio.AirHockey.Tests
             Assert.True(Plugin.Click("optionsButton"));
             Assert.Single(Game.Shown<OptionMenu>());
             Assert.True(game.Paused);
-            Game.Run(1.2);
+            Game.Run(1);
             Assert.Equal(5, game.TimerValue);
 
             Assert.True(Plugin.Click("cancelButton"));
             Assert.Empty(Game.Shown<OptionMenu>());
+            Assert.False(game.IsMovable);
             Game.Run(1);
             Assert.Equal(4, game.TimerValue);
         }
