@@ -111,10 +111,7 @@ namespace System.Windows.Browser
         /// </summary>
         internal void Insert(HtmlElement element, HtmlElement referenceElement)
         {
-            int index = referenceElement == null ? _children.Count : _children.IndexOf(referenceElement);
-            if (index < 0)
-                throw new InvalidOperationException("The reference element is not a child of this element.");
-            _children.Insert(index, element);
+            _children.Insert(referenceElement == null ? _children.Count : _children.IndexOf(referenceElement), element);
             element.Parent = this;
         }
 

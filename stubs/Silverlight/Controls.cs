@@ -11,12 +11,6 @@ using System.Windows.Media;
 
 namespace System.Windows.Controls
 {
-    public enum Orientation
-    {
-        Vertical,
-        Horizontal
-    }
-
     public class UIElementCollection : Collection<UIElement>
     {
         private readonly UIElement _owner;
@@ -86,14 +80,11 @@ namespace System.Windows.Controls
 
     public class StackPanel : Panel
     {
-        public Orientation Orientation { get; set; }
     }
 
     public class TextBlock : FrameworkElement
     {
         public string Text { get; set; } = "";
-
-        public double FontSize { get; set; } = 11;
     }
 
     public class Control : FrameworkElement
@@ -205,9 +196,9 @@ namespace System.Windows.Controls
             Deployment.Current.Dispatcher.BeginInvoke(() =>
             {
                 if (found && MediaEnded != null)
-                    MediaEnded(this, new RoutedEventArgs { OriginalSource = this });
+                    MediaEnded(this, new RoutedEventArgs());
                 if (!found && MediaFailed != null)
-                    MediaFailed(this, new ExceptionRoutedEventArgs { OriginalSource = this, ErrorException = new FileNotFoundException(path) });
+                    MediaFailed(this, new ExceptionRoutedEventArgs { ErrorException = new FileNotFoundException(path) });
             });
         }
     }
@@ -227,7 +218,7 @@ namespace System.Windows.Controls.Primitives
         internal void RaiseClick()
         {
             if (Click != null)
-                Click(this, new RoutedEventArgs { OriginalSource = this });
+                Click(this, new RoutedEventArgs());
         }
     }
 

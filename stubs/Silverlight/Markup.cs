@@ -65,11 +65,7 @@ namespace System.Windows.Markup
             string path = location.Substring(split + Component.Length);
             XElement root;
             using (Stream stream = assembly.GetManifestResourceStream(path))
-            {
-                if (stream == null)
-                    throw new XamlParseException("No XAML resource " + path + " in " + assembly.GetName().Name);
                 root = XDocument.Load(stream).Root;
-            }
             XamlLoader loader = new XamlLoader(component, assembly);
             FrameworkElement element = component as FrameworkElement;
             if (element != null)
@@ -103,8 +99,6 @@ namespace System.Windows.Markup
                     continue;
                 }
                 ContentPropertyAttribute content = target.GetType().GetCustomAttribute<ContentPropertyAttribute>(true);
-                if (content == null)
-                    throw new XamlParseException(target.GetType().Name + " takes no content");
                 Add(target, target.GetType().GetProperty(content.Name), new[] { child });
             }
         }
@@ -194,8 +188,6 @@ namespace System.Windows.Markup
             if (ev != null)
             {
                 MethodInfo handler = _component.GetType().GetMethod(value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (handler == null)
-                    throw new XamlParseException("No method " + value + " on " + _component.GetType().Name);
                 ev.AddEventHandler(target, Delegate.CreateDelegate(ev.EventHandlerType, _component, handler));
                 return;
             }
@@ -217,11 +209,6 @@ namespace System.Windows.Markup
                 return new SolidColorBrush(ParseColor(value));
             if (type == typeof(TimeSpan))
                 return TimeSpan.Parse(value, CultureInfo.InvariantCulture);
-            if (type == typeof(Point))
-            {
-                string[] xy = value.Split(',');
-                return new Point(double.Parse(xy[0], CultureInfo.InvariantCulture), double.Parse(xy[1], CultureInfo.InvariantCulture));
-            }
             return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 

@@ -65,10 +65,6 @@ namespace System.Windows.Media
     public class LinearGradientBrush : Brush
     {
         public List<GradientStop> GradientStops { get; } = new List<GradientStop>();
-
-        public Point StartPoint { get; set; }
-
-        public Point EndPoint { get; set; } = new Point(1, 1);
     }
 
     public abstract class Transform
@@ -212,9 +208,6 @@ namespace System.Windows.Media.Animation
 
     public class DoubleAnimation : Timeline
     {
-        public double? From { get; set; }
-
-        public double? To { get; set; }
     }
 
     /// <summary>

@@ -62,7 +62,6 @@ namespace System.Windows
 
     public class RoutedEventArgs : EventArgs
     {
-        public object OriginalSource { get; internal set; }
     }
 
     public class ExceptionRoutedEventArgs : RoutedEventArgs
@@ -239,7 +238,7 @@ namespace System.Windows
         internal void OnLoaded()
         {
             if (Loaded != null)
-                Loaded(this, new RoutedEventArgs { OriginalSource = this });
+                Loaded(this, new RoutedEventArgs());
         }
     }
 }
