@@ -142,24 +142,11 @@ namespace System.Windows.Controls
         /// </summary>
         internal override void OnChecked()
         {
-            UIElement top = this;
-            while (top.VisualParent != null)
-                top = top.VisualParent;
-            foreach (RadioButton other in Descendants<RadioButton>(top))
+            foreach (UIElement element in TreeRoot.Descendants(false))
             {
-                if (other != this && other.GroupName == GroupName)
+                RadioButton other = element as RadioButton;
+                if (other != null && other != this && other.GroupName == GroupName)
                     other.IsChecked = false;
-            }
-        }
-
-        private static IEnumerable<T> Descendants<T>(UIElement element) where T : UIElement
-        {
-            if (element is T)
-                yield return (T)element;
-            foreach (UIElement child in element.VisualChildren)
-            {
-                foreach (T found in Descendants<T>(child))
-                    yield return found;
             }
         }
 

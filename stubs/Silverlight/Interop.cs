@@ -159,28 +159,13 @@ namespace System.Windows.Interop
 
         public static FrameworkElement Find(string name)
         {
-            foreach (UIElement element in Shown(Application.Current.RootVisual))
+            foreach (UIElement element in Application.Current.RootVisual.Descendants(true))
             {
                 FrameworkElement found = element as FrameworkElement;
                 if (found != null && found.Name == name)
                     return found;
             }
             return null;
-        }
-
-        /// <summary>
-        /// The visible elements of the shown tree, each before its children.
-        /// </summary>
-        private static IEnumerable<UIElement> Shown(UIElement element)
-        {
-            if (element == null || element.Visibility != Visibility.Visible)
-                yield break;
-            yield return element;
-            foreach (UIElement child in element.VisualChildren)
-            {
-                foreach (UIElement shown in Shown(child))
-                    yield return shown;
-            }
         }
 
         public static IEnumerable<UIElement> ChildrenOf(UIElement element)

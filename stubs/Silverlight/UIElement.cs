@@ -97,14 +97,32 @@ namespace System.Windows
             get { return Array.Empty<UIElement>(); }
         }
 
+        /// <summary>
+        /// The root of the tree that holds this element.
+        /// </summary>
+        internal UIElement TreeRoot
+        {
+            get { return VisualParent == null ? this : VisualParent.TreeRoot; }
+        }
+
         internal bool IsShown
         {
-            get
+            get { return Application.Current != null && TreeRoot == Application.Current.RootVisual; }
+        }
+
+        /// <summary>
+        /// This element and those below it, each before its children; with visibleOnly, a
+        /// collapsed element and all below it are left out.
+        /// </summary>
+        internal IEnumerable<UIElement> Descendants(bool visibleOnly)
+        {
+            if (visibleOnly && Visibility != Visibility.Visible)
+                yield break;
+            yield return this;
+            foreach (UIElement child in VisualChildren)
             {
-                UIElement top = this;
-                while (top.VisualParent != null)
-                    top = top.VisualParent;
-                return Application.Current != null && top == Application.Current.RootVisual;
+                foreach (UIElement below in child.Descendants(visibleOnly))
+                    yield return below;
             }
         }
 
