@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using FarseerGames.FarseerPhysics;
+using FarseerGames.FarseerPhysics.Collisions;
 using FarseerGames.FarseerPhysics.Mathematics;
 using VelreVio.AirHockey.Content;
 using VelreVio.AirHockey.Controllers;
@@ -20,10 +22,13 @@ namespace VelreVio.AirHockey.Tests
     {
         [Theory]
         [InlineData(40, 20, 0, 0, 105, 39)]        // puck on the player's side: defense
+        [InlineData(48, 20, 0, 0, 105, 39)]        // at 40% of the width, still defense
         [InlineData(116, 20, 0, 0, 105, 39)]       // puck behind the mallet by its goal: defense
         [InlineData(90, 20, 0, 0, 87.5, 10.5)]     // slow puck in front, within reach: strike
         [InlineData(78, 20, 1, 10, 69.5, 10.5)]    // puck moving mostly across, within reach: strike
         [InlineData(70, 20, 5, 1, 82.5, 24.875)]   // anything else: block, between goal and puck
+        [InlineData(74, 20, 0, 0, 85.5, 24.875)]   // slow puck 21 away, out of reach: block
+        [InlineData(114, 20, 0, 0, 115.5, 24.875)] // behind the mallet at 95% of the width: block
         public void TheComputerPicksItsPostureFromThePuck(float puckX, float puckY, float velocityX, float velocityY, float targetX, float targetY)
         {
             PhysicsSimulator simulator = new PhysicsSimulator();
@@ -39,6 +44,32 @@ namespace VelreVio.AirHockey.Tests
 
             Assert.Equal(targetX, ai.WorldPosition.X, 3);
             Assert.Equal(targetY, ai.WorldPosition.Y, 3);
+        }
+
+        [Fact]
+        public void ThePuckPassesTheBarriersIntoTheGoalWhileTheMalletsStopAtThem()
+        {
+            PhysicsSimulator simulator = new PhysicsSimulator();
+            BarrierModel.InitilizeModels(simulator);
+            GoalModel goal = new GoalModel();
+            goal.Initialize(simulator, false);
+            PuckModel puck = new PuckModel();
+            puck.Initialize(simulator);
+            MalletModel atMiddle = new MalletModel(), atEnd = new MalletModel();
+            atMiddle.Initialize(simulator);
+            atEnd.Initialize(simulator);
+            List<Geom> inGoal = new List<Geom>();
+            goal.Geom.OnCollision += (geom1, geom2, contacts) => { inGoal.Add(geom1 == goal.Geom ? geom2 : geom1); return true; };
+
+            puck.Body.Position = new Vector2(70, 25);
+            puck.Body.LinearVelocity = new Vector2(-100, 0);
+            atMiddle.Body.Position = new Vector2(56, 60);
+            atEnd.Body.Position = new Vector2(3, 45);
+            simulator.Update(1);
+
+            Assert.Contains(puck.Geom, inGoal);
+            Assert.InRange(atMiddle.Body.Position.X + atMiddle.Radius, 50, 58.1f);
+            Assert.InRange(atEnd.Body.Position.X - atEnd.Radius, -0.1f, 10);
         }
 
         [Fact]
