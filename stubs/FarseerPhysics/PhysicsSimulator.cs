@@ -88,6 +88,7 @@ namespace FarseerGames.FarseerPhysics
             {
                 return;
             }
+            bool handled = a.OnCollision != null || b.OnCollision != null;
             bool resolve = true;
             if (a.OnCollision != null)
             {
@@ -102,7 +103,10 @@ namespace FarseerGames.FarseerPhysics
                 return;
             }
             // A handler may have moved a body (a goal resets the puck), so test again.
-            contact = Collider.Test(a, b);
+            if (handled)
+            {
+                contact = Collider.Test(a, b);
+            }
             if (contact != null)
             {
                 Resolve(a, b, contact);

@@ -157,9 +157,17 @@ namespace System.Windows.Interop
             return true;
         }
 
+        /// <summary>
+        /// The visible elements of the shown tree, each before its children.
+        /// </summary>
+        public static IEnumerable<UIElement> Shown()
+        {
+            return Application.Current.RootVisual.Descendants(true);
+        }
+
         public static FrameworkElement Find(string name)
         {
-            foreach (UIElement element in Application.Current.RootVisual.Descendants(true))
+            foreach (UIElement element in Shown())
             {
                 FrameworkElement found = element as FrameworkElement;
                 if (found != null && found.Name == name)

@@ -138,11 +138,12 @@ namespace System.Windows
 
         private void RaiseLoaded()
         {
-            FrameworkElement element = this as FrameworkElement;
-            if (element != null)
-                element.OnLoaded();
-            foreach (UIElement child in VisualChildren)
-                child.RaiseLoaded();
+            foreach (UIElement element in Descendants(false))
+            {
+                FrameworkElement framework = element as FrameworkElement;
+                if (framework != null)
+                    framework.OnLoaded();
+            }
         }
 
         internal void SetParent(UIElement parent)

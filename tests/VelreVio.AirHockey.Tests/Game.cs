@@ -61,14 +61,7 @@ namespace VelreVio.AirHockey.Tests
 
         public static IEnumerable<T> Shown<T>() where T : UIElement
         {
-            return All(Application.Current.RootVisual).OfType<T>();
-        }
-
-        private static IEnumerable<UIElement> All(UIElement element)
-        {
-            if (element.Visibility != Visibility.Visible)
-                return Enumerable.Empty<UIElement>();
-            return new[] { element }.Concat(Plugin.ChildrenOf(element).SelectMany(All));
+            return Plugin.Shown().OfType<T>();
         }
 
         public static int Count(string report)
