@@ -58,14 +58,14 @@ public class Advertisement{
 	} 
 	
 	public bool IsAdOnPage(){
-		// Detects the ad by checking whether the plugin parent's string form contains a fixed
+		// Detects the ad by checking whether the plugin parent's inner HTML contains a fixed
 		// marker. Any failure counts as no ad.
 		if(string.IsNullOrEmpty(HtmlPage.Plugin.Id)==false){
 			try{
 				HtmlDocument document=HtmlPage.Document;
 	            HtmlElement pluginObject=document.GetElementById(HtmlPage.Plugin.Id);
 				HtmlElement parentControl=pluginObject.Parent;
-				if(parentControl.ToString().Contains("AdBrite")){
+				if(parentControl.GetProperty("innerHTML").ToString().Contains("adbrite")){
 					return true;
 				}
 			}catch(Exception){

@@ -124,8 +124,7 @@ namespace VelreVio.AirHockey.Misc
         {
             get
             {
-                // Always returns the stored flag; the body is not read back here.
-                return _isStatic;
+                return Body != null ? Body.IsStatic : _isStatic;
             }
             set
             {
@@ -145,9 +144,11 @@ namespace VelreVio.AirHockey.Misc
             Body = BodyFactory.Instance.CreateRectangleBody(physicsSimulator, Width, Height, 1.0f);
             // The border is always static after Initialize, whatever IsStatic held before.
             Body.IsStatic = true;
-            // Position is applied after creation because the factory creates the body without a
-            // position.
+            // The stored position, rotation and mass are applied after creation; the factory
+            // knows none of them.
             Body.Position = _position;
+            Body.Rotation = _rotation;
+            Body.Mass = _mass;
             LoadPhysics(physicsSimulator);
         }
         private void LoadPhysics(PhysicsSimulator physicsSimulator)

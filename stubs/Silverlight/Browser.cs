@@ -3,6 +3,7 @@
 // the host instead.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Interop;
 
 namespace System.Windows.Browser
@@ -95,6 +96,19 @@ namespace System.Windows.Browser
         public void SetProperty(string name, object value)
         {
             _properties[name] = value;
+        }
+
+        /// <summary>
+        /// An element's innerHTML is its children's markup when it has children, as a browser
+        /// gives it; any other property is what was set.
+        /// </summary>
+        public object GetProperty(string name)
+        {
+            object value;
+            if (name == "innerHTML" && _children.Count > 0)
+                return string.Concat(_children.Select(c => "<" + c.TagName + " id=\"" + c.Id + "\">" + c.GetProperty(name) + "</" + c.TagName + ">"));
+            _properties.TryGetValue(name, out value);
+            return value;
         }
 
         /// <summary>
