@@ -19,7 +19,7 @@ public class AiMalletModel: MalletModel{
 	/// </summary>
 	public new void Initialize(FarseerGames.FarseerPhysics.PhysicsSimulator physicsSimulator){
 		base.Initialize(physicsSimulator);
-		this.Body.Position=new Vector2(120-15, 39);
+		this.Body.Position=StartingPosition;
 	}
 	
 	/// <summary>

@@ -24,8 +24,7 @@ public class GoalView{
 	public void Draw() {
 		Vector2 position=ConvertUnits.ToDisplayUnits(this.GoalModel.Body.Position);
 		_sprite.Position=position;
-		// 57.29578 is 180/π. It converts the body's rotation from radians to degrees.
-		_sprite.Rotation=57.29578f * GoalModel.Body.Rotation;
+		_sprite.Rotation=MathHelper.ToDegrees(GoalModel.Body.Rotation);
 	}
 }
 } // End namespace VelreVio.AirHockey.Views
