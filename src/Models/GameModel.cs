@@ -66,14 +66,14 @@ namespace VelreVio.AirHockey.Models
 
             // The target position is recomputed every 75 ms, and the posture every 150 ms (twice
             // that span).
-            const long postureTimerSpan = 75;
+            const long positionTimerSpan = 75;
             _positionTimer = new DispatcherTimer();
-            _positionTimer.Interval = new TimeSpan(postureTimerSpan * TimeSpan.TicksPerMillisecond);
+            _positionTimer.Interval = new TimeSpan(positionTimerSpan * TimeSpan.TicksPerMillisecond);
             _positionTimer.Tick += _positionTimer_IntervalCompleted;
             _positionTimer.Start();
 
             _postureTimer = new DispatcherTimer();
-            _postureTimer.Interval = new TimeSpan(2*postureTimerSpan * TimeSpan.TicksPerMillisecond);
+            _postureTimer.Interval = new TimeSpan(2*positionTimerSpan * TimeSpan.TicksPerMillisecond);
             _postureTimer.Tick += _postureTimer_IntervalCompleted;
             _postureTimer.Start();
 

@@ -176,8 +176,8 @@ namespace VelreVio.AirHockey.Views
             var sprite = new Sprite(diskImage);
             sprite.Origin = new Vector2(sprite.Width / 2f, sprite.Height / 2f);
 
-            var puckView = new MalletView(model, sprite);
-            return puckView;
+            var malletView = new MalletView(model, sprite);
+            return malletView;
         }
 
         private PuckView initializePuck(PuckModel model, PhysicsSimulator physicsSimulator)
@@ -224,7 +224,7 @@ namespace VelreVio.AirHockey.Views
             GameModel.Paused = true;
         }
 
-        private void AttemptedCancel_Click(object sender, EventArgs e1)
+        private void AttemptedCancel_Click(object sender, EventArgs e)
         {
             if(sender is OptionMenu)
             {
