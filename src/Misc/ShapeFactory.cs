@@ -23,9 +23,9 @@ public class ShapeFactory{
 		return polygon;
 	}
 	
-	public static System.Windows.Shapes.Rectangle CreateRectangle(float width,float height,
-		System.Windows.Media.Color fill, Color stroke, float strokeThickness){
-		System.Windows.Shapes.Rectangle rectangle=new System.Windows.Shapes.Rectangle();
+	public static Rectangle CreateRectangle(float width,float height,
+		Color fill, Color stroke, float strokeThickness){
+		Rectangle rectangle=new Rectangle();
 		rectangle.Width=width;
 		rectangle.Height=height;
 		// Fill and stroke are always set, so each shape gets its own new brush.
@@ -35,9 +35,9 @@ public class ShapeFactory{
 		return rectangle;
 	}
 	
-	public static System.Windows.Shapes.Ellipse CreateCircle(float radius,System.Windows.Media.Color fill,
-		System.Windows.Media.Color stroke,float strokeThickness){
-		System.Windows.Shapes.Ellipse ellipse=new System.Windows.Shapes.Ellipse();
+	public static Ellipse CreateCircle(float radius,Color fill,
+		Color stroke,float strokeThickness){
+		Ellipse ellipse=new Ellipse();
 		// Ellipse is sized by its bounding box, so the radius is doubled; radius 5 gives a 10 by
 		// 10 circle.
 		ellipse.Width=radius * 2;

@@ -17,7 +17,7 @@ public class AiMalletModel: MalletModel{
 	/// Because of `new`, calls through a MalletModel reference run the base method and use the
 	/// player's start position.
 	/// </summary>
-	public new void Initialize(FarseerGames.FarseerPhysics.PhysicsSimulator physicsSimulator){
+	public new void Initialize(PhysicsSimulator physicsSimulator){
 		base.Initialize(physicsSimulator);
 		this.Body.Position=StartingPosition;
 	}

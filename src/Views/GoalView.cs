@@ -6,10 +6,10 @@ using VelreVio.AirHockey.RenderSystem;
 
 namespace VelreVio.AirHockey.Views{
 public class GoalView{
-	private VelreVio.AirHockey.RenderSystem.Sprite _sprite;
+	private Sprite _sprite;
 	public GoalModel GoalModel{get;private set;}
 	
-	public GoalView(GoalModel goalModel, VelreVio.AirHockey.RenderSystem.Sprite sprite){
+	public GoalView(GoalModel goalModel, Sprite sprite){
 		this.GoalModel=goalModel;
 		_sprite=sprite;
 	}
