@@ -163,12 +163,11 @@ namespace VelreVio.AirHockey.Controllers
     private void ShowAd()
     {
       Advertisement ad = new Advertisement();
-      bool success = false;
 
 
       if (ad.AreAdsEnabled && !ad.IsAdOnPage())
       {
-        success = ad.TryDomInsertion(ad.GetAdvertisementHtml(), "RBAd");
+        ad.TryDomInsertion(ad.GetAdvertisementHtml(), "RBAd");
     }
 
 

@@ -65,17 +65,16 @@ namespace VelreVio.AirHockey.Views
             if (showTransitionEffect)
             {
                 InTransition = true;
-                UserControl transitionChild = page;
                 // The new page is added last, so it is drawn on top while the gradient mask fades
                 // it in.
-                RootCanvas.Children.Add(transitionChild);
+                RootCanvas.Children.Add(page);
                 TransTimeline.Stop();
                 for (var index = 0; index < RootCanvas.Children.Count; index++)
                 {
                     var child = RootCanvas.Children[index];
-                    if (RootCanvas.Children.Count > 1 && child != transitionChild)
+                    if (RootCanvas.Children.Count > 1 && child != page)
                     {
-                        transitionChild.OpacityMask = TranGradientBrush;
+                        page.OpacityMask = TranGradientBrush;
                     }
                 }
                 TransTimeline.Begin();
